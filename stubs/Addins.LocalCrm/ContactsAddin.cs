@@ -56,10 +56,11 @@ namespace Addins.LocalCrm
                 return Fail("Load", ex.Message);
             }
 
+            int count = Items("Contact").Count;
             var packet = new dbPacket("Load");
             packet.set_Value("DataFile", null, fn);
-            packet.set_Value("Contacts", null, Items("Contact").Count);
-            Log("Load: " + Items("Contact").Count + " contacts read");
+            packet.set_Value("Contacts", null, count);
+            Log("Load: " + count + " contacts read");
             return new dbResult(packet);
         }
 
