@@ -103,8 +103,7 @@ namespace UCCA.Tests
                     Assert.Equal("content-type", response.Headers["Access-Control-Allow-Headers"]);
                     Assert.Equal("POST, OPTIONS", response.Headers["Access-Control-Allow-Methods"]);
                 }
-                ui.Until(() => ui.Errors.Contains("Event HTTPCALLBACK OPTIONS " + prefix + "call"));
-                Assert.Contains("Event HTTPCALLBACK POST " + prefix + "call number=0002", ui.Errors);
+                ui.Until(() => ui.Errors.Contains("Event HTTPCALLBACK OPTIONS " + prefix + "call") && ui.Errors.Contains("Event HTTPCALLBACK POST " + prefix + "call number=0002"));
 
                 relay.Checked = false;
                 Assert.Throws<WebException>(() => WebRequest.Create(prefix).GetResponse());
