@@ -138,11 +138,12 @@ namespace Addins.LocalCrm
                     filter.set_Value(searchFields[i, 1], null, value);
             }
             string telephone = (string)query.get_Value("Telephone", "");
+            string number = International(telephone, query);
 
             var packet = new dbPacket("Result");
             var entities = packet.get_SubPacket("Entities", true);
             foreach (var contact in Items("Contact").Where(new dbFilter(filter).Matches)
-                .Where(c => telephone == "" || SameNumber(telephone, (string)c.get_Value("Telephone", ""), query)).Take(max))
+                .Where(c => telephone == "" || International((string)c.get_Value("Telephone", ""), query) == number).Take(max))
             {
                 entities.Append(contact);
             }
@@ -214,7 +215,7 @@ namespace Addins.LocalCrm
             string id = (string)contact.get_Value("Id", "");
             var actions = new dbPacket("Actions");
             actions.Append(Entry("Action", "Action", "CreateAppointment"));
-            if ((string)cfg?.get_Value("ShowAppointments", null) != "0" && Items("Appointment").Any(a => id.Equals(a.get_Value("Id", null))))
+            if ((string)cfg?.get_Value("ShowAppointments", null) != "0" && WithId("Appointment", id).Any())
                 actions.Append(Entry("Action", "Action", "ShowAppointment"));
             Log("GetActions " + id);
             return actions;
@@ -249,7 +250,7 @@ namespace Addins.LocalCrm
                     break;
                 case "SHOWAPPOINTMENT":
                     var list = new dbPacket("Appointments");
-                    foreach (var appointment in Items("Appointment").Where(a => id.Equals(a.get_Value("Id", null))))
+                    foreach (var appointment in WithId("Appointment", id))
                         list.Append(appointment);
                     Log(action + " " + id + ": " + list.SubPackets.Count);
                     return new dbResult(list);
@@ -297,7 +298,8 @@ namespace Addins.LocalCrm
                 string telephone = (string)packet.get_Value("Telephone", null);
                 if (telephone != null)
                 {
-                    dbPacket contact = Items("Contact").FirstOrDefault(c => SameNumber(telephone, (string)c.get_Value("Telephone", ""), packet));
+                    string number = International(telephone, packet);
+                    dbPacket contact = Items("Contact").FirstOrDefault(c => International((string)c.get_Value("Telephone", ""), packet) == number);
                     message += ": " + telephone + " is " + (contact == null ? "unknown" : contact.get_Value("Name", ""));
                 }
                 Log(message);
@@ -308,24 +310,20 @@ namespace Addins.LocalCrm
             }
         }
 
-        // Both numbers are compared in international form: a leading + or InternationalAccess is
+        // Numbers are compared in international form: a leading + or InternationalAccess is
         // dropped, a leading StdAccess becomes CountryCallingCode.
-        private static bool SameNumber(string a, string b, dbPacket area)
+        private static string International(string telephone, dbPacket area)
         {
-            Func<string, string> international = telephone =>
-            {
-                string number = new string(telephone.Where(c => char.IsDigit(c) || c == '+').ToArray());
-                string internationalAccess = (string)area.get_Value("InternationalAccess", "");
-                string stdAccess = (string)area.get_Value("StdAccess", "");
-                if (number.StartsWith("+"))
-                    return number.Substring(1);
-                if (internationalAccess != "" && number.StartsWith(internationalAccess))
-                    return number.Substring(internationalAccess.Length);
-                if (stdAccess != "" && number.StartsWith(stdAccess))
-                    return area.get_Value("CountryCallingCode", "") + number.Substring(stdAccess.Length);
-                return number;
-            };
-            return international(a) == international(b);
+            string number = new string(telephone.Where(c => char.IsDigit(c) || c == '+').ToArray());
+            string internationalAccess = (string)area.get_Value("InternationalAccess", "");
+            string stdAccess = (string)area.get_Value("StdAccess", "");
+            if (number.StartsWith("+"))
+                return number.Substring(1);
+            if (internationalAccess != "" && number.StartsWith(internationalAccess))
+                return number.Substring(internationalAccess.Length);
+            if (stdAccess != "" && number.StartsWith(stdAccess))
+                return area.get_Value("CountryCallingCode", "") + number.Substring(stdAccess.Length);
+            return number;
         }
 
         private string DataFile(dbPacket config)
@@ -346,9 +344,14 @@ namespace Addins.LocalCrm
             return doc.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.Name == name).Select(e => new dbPacket(e)).ToList();
         }
 
+        private IEnumerable<dbPacket> WithId(string name, string id)
+        {
+            return Items(name).Where(item => id.Equals(item.get_Value("Id", null)));
+        }
+
         private dbPacket Contact(string id)
         {
-            return Items("Contact").FirstOrDefault(c => id.Equals(c.get_Value("Id", null)));
+            return WithId("Contact", id).FirstOrDefault();
         }
 
         // A new element of the data with that Id and the values of the request.
