@@ -68,11 +68,10 @@ namespace UCCA
 
             // The config box is parsed on every press, and cfg is replaced by the plug-in's packet
             // only when Configure reports success. On failure the parsed input stays, and it is
-            // still written back and saved.
-            cfg = new dbPacket(XmlHelper.StringToElement(textBoxConfig.Text));
-
+            // still written back and saved. Text that is not well-formed XML is logged.
             try
             {
+                cfg = new dbPacket(XmlHelper.StringToElement(textBoxConfig.Text));
                 dbResult res = ((IComponent)idPlugin).Configure(cfg);
 
                 if (res.Success)
@@ -206,7 +205,8 @@ namespace UCCA
                 return;
             }
 
-            // The newest message is inserted at the top and the oldest is dropped from the bottom.
+            // The newest message is inserted at the top, a null one as "(null)", and the oldest is
+            // dropped from the bottom.
             // Removal starts once Count - 1 exceeds 9999, so the list levels off at about 10,001
             // entries, plus the one just inserted.
             if (9999 < listBoxEvents.Items.Count - 1)
@@ -214,7 +214,7 @@ namespace UCCA
                 listBoxEvents.Items.RemoveAt(listBoxEvents.Items.Count - 1);
             }
 
-            listBoxEvents.Items.Insert(0, message);
+            listBoxEvents.Items.Insert(0, message ?? "(null)");
         }
 
         private static string GetLogRows(dbPacket log)
@@ -532,10 +532,12 @@ namespace UCCA
 
                 this.Text = "UC Contacts Addins - " + idPlugin.GetType().AssemblyQualifiedName;
 
-                cfg = new dbPacket(XmlHelper.StringToElement(textBoxConfig.Text));
-
                 try
                 {
+                    // Config text that is not well-formed XML is logged, and the dialog shows
+                    // without pages.
+                    cfg = new dbPacket(XmlHelper.StringToElement(textBoxConfig.Text));
+
                     // The plug-in lists its configuration pages as sub-packets with Id and Name.
                     // Each Id is then requested as a property that must return a WinForms Control.
                     dbPacket controls = (dbPacket)((IComponent)idPlugin).GetProperty("ConfigurationControls");
@@ -593,6 +595,7 @@ namespace UCCA
                         // throws.
                         Bitmap bmp = new Bitmap(img);
                         hIcon = bmp.GetHicon();
+                        bmp.Dispose();
                         cfgDlg.Icon = System.Drawing.Icon.FromHandle(hIcon);
                     }
                     string name = ((IComponent)idPlugin).GetProperty("NAME") as string;
@@ -781,22 +784,21 @@ namespace UCCA
         {
             var sw = new System.Diagnostics.Stopwatch();
 
-            // Each class is instantiated on a thread-pool thread with its index as the state. The
-            // logged milliseconds are measured from the shared stopwatch's restart to the point
-            // where the instance exists.
+            // Each class is instantiated in turn on the UI thread, once this handler returns, with
+            // its index as the state. The logged milliseconds are measured from the stopwatch's
+            // restart to the point where the instance exists.
             for (int i = 0; i < comboBoxClass.Items.Count; i++)
             {
                 setPlugin(null); // won't dispose
-                sw.Reset();
-                sw.Start();
 
                 try
                 {
-                    System.Threading.ThreadPool.QueueUserWorkItem((state) =>
+                    BeginInvoke((WaitCallback)((state) =>
                     {
                         int index = (int)state;
                         try
                         {
+                            sw.Restart();
                             setPlugin(comboBoxClass.Items[index].ToString());
                             sw.Stop();
 
@@ -806,7 +808,7 @@ namespace UCCA
                         {
                             logEvent(string.Format("{0}: {1}", comboBoxClass.Items[index], ex11.Message));
                         }
-                    }, i);
+                    }), i);
                 }
                 catch (Exception ex)
                 {
@@ -821,7 +823,7 @@ namespace UCCA
             {
                 // can happen if tried to create before, but already had one (with diff class)
                 logEvent("Destroying existing instance");
-                setPlugin(null);
+                buttonUnload_Click(sender, e);
             }
 
             if (idPlugin == null)
@@ -1074,7 +1076,7 @@ namespace UCCA
 
                                     appxml.Append(
                                         "</Capabilities>" +
-                                        "<Status>" + (((string)ai.Capabilities.get_Value("Beta", null)).ToString().Equals("Yes") ? "Beta" : "Standard") + "</Status>" +
+                                        "<Status>" + (((string)ai.Capabilities.get_Value("Beta", "")).ToString().Equals("Yes") ? "Beta" : "Standard") + "</Status>" +
                                         "<Manufacturer>(Unknown)</Manufacturer>" +
                                         "<Market>(Unknown)</Market>" +
                                         "</App>");
@@ -1271,19 +1273,27 @@ namespace UCCA
                 return;
             }
 
-            // store current setup in app profile
+            // store current setup in app profile; config text that is not well-formed XML is
+            // logged and nothing is saved
             if (!string.IsNullOrEmpty(textBoxConfig.Text))
             {
-                var doc = new XDocument(
-                    new XElement("config",
-                        new XElement("last", comboBoxAddins.Text),
-                        new XElement("file", textBoxAddin.Text),
-                        new XElement("class", comboBoxClass.Text),
-                        new XElement("config", XElement.Parse(textBoxConfig.Text))));
+                try
+                {
+                    var doc = new XDocument(
+                        new XElement("config",
+                            new XElement("last", comboBoxAddins.Text),
+                            new XElement("file", textBoxAddin.Text),
+                            new XElement("class", comboBoxClass.Text),
+                            new XElement("config", XElement.Parse(textBoxConfig.Text))));
 
-                var dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UCCA");
-                Directory.CreateDirectory(dir);
-                doc.Save(Path.Combine(dir, "UCCA.config"));
+                    var dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UCCA");
+                    Directory.CreateDirectory(dir);
+                    doc.Save(Path.Combine(dir, "UCCA.config"));
+                }
+                catch (XmlException ex)
+                {
+                    logEvent("SAVE THREW " + ex.ToString());
+                }
             }
         }
 
@@ -1535,8 +1545,8 @@ namespace UCCA
             response.Close();
 
             // Every request, including OPTIONS preflights, is passed on as an HTTPCALLBACK device
-            // event with its method, URI, version, headers and body.
-            common.OnDeviceEvent(packet);
+            // event with its method, URI, version, headers and body, once an instance was created.
+            common?.OnDeviceEvent(packet);
             SetErrorList();
         }
 

@@ -58,6 +58,10 @@ namespace UCCA.Tests
                 ui.Click("buttonConfigure");
                 ui.Logged("<Error><Reason>data file not found: ");
                 Assert.Contains("Configure failed: data file not found: ", ui.Errors);
+
+                ui.Set("textBoxConfig", "<Configuration><DataFile>");
+                ui.Click("buttonConfigure");
+                ui.Logged("CONFIGURE THREW System.Xml.XmlException");
             });
         }
 
@@ -136,6 +140,8 @@ namespace UCCA.Tests
                 };
                 get("property", "Name");
                 ui.Logged("Local CRM");
+                get("property", "NoSuchValue");
+                Assert.Equal("(null)", ui.Events[0]);
 
                 var picture = ui.Get<PictureBox>("pictureBoxPicture");
                 get("picture", "1");

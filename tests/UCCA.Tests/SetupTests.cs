@@ -45,6 +45,11 @@ namespace UCCA.Tests
 
                 ConnectConfig(ui, dlg => { }, "buttonCancel");
                 ui.Logged("Cancel");
+
+                ui.Set("textBoxConfig", "<Configuration><DataFile>");
+                ConnectConfig(ui, dlg => tabs = ((TabControl)dlg.Controls.Find("tabControlPages", true)[0]).TabPages.Cast<TabPage>().Select(p => p.Text).ToArray(), "buttonCancel");
+                ui.Logged("THREW System.Xml.XmlException");
+                Assert.Empty(tabs);
             });
         }
 
@@ -125,9 +130,18 @@ namespace UCCA.Tests
             {
                 ui.Create();
                 ui.Get<ComboBox>("comboBoxClass").Items.Add("Addins.LocalCrm.Missing");
-                ui.Click("buttonTime");
-                Assert.Matches("^Addins.LocalCrm.ContactsAddin: [0-9]+ milliseconds$", ui.Logged("Addins.LocalCrm.ContactsAddin: "));
-                Assert.Equal("Addins.LocalCrm.Missing: Object reference not set to an instance of an object", ui.Logged("Addins.LocalCrm.Missing: "));
+                // as under a debugger: a control touched off its own thread throws
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    ui.Click("buttonTime");
+                    Assert.Matches("^Addins.LocalCrm.ContactsAddin: [0-9]+ milliseconds$", ui.Logged("Addins.LocalCrm.ContactsAddin: "));
+                    Assert.Equal("Addins.LocalCrm.Missing: Object reference not set to an instance of an object", ui.Logged("Addins.LocalCrm.Missing: "));
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
             });
         }
 
