@@ -72,7 +72,7 @@ namespace UCCA
             try
             {
                 cfg = new dbPacket(XmlHelper.StringToElement(textBoxConfig.Text));
-                dbResult res = ((IComponent)idPlugin).Configure(cfg);
+                dbResult res = idPlugin.Configure(cfg);
 
                 if (res.Success)
                 {
@@ -139,7 +139,7 @@ namespace UCCA
             {
                 // Load is called again before every search, so a search also exercises reloading
                 // an instance that is already loaded.
-                res = ((IComponent)idPlugin).Load();
+                res = idPlugin.Load();
                 logEvent(res.Packet.OuterXml);
             }
             catch (Exception ex)
@@ -540,14 +540,14 @@ namespace UCCA
 
                     // The plug-in lists its configuration pages as sub-packets with Id and Name.
                     // Each Id is then requested as a property that must return a WinForms Control.
-                    dbPacket controls = (dbPacket)((IComponent)idPlugin).GetProperty("ConfigurationControls");
+                    dbPacket controls = (dbPacket)idPlugin.GetProperty("ConfigurationControls");
                     if (controls != null)
                     {
                         foreach (var item in controls.SubPackets)
                         {
                             try
                             {
-                                var control = (Control)((IComponent)idPlugin).GetProperty(item.get_Value("Id", "").ToString());
+                                var control = (Control)idPlugin.GetProperty(item.get_Value("Id", "").ToString());
                                 if (control != null)
                                 {
                                     control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
@@ -598,7 +598,7 @@ namespace UCCA
                         bmp.Dispose();
                         cfgDlg.Icon = System.Drawing.Icon.FromHandle(hIcon);
                     }
-                    string name = ((IComponent)idPlugin).GetProperty("NAME") as string;
+                    string name = idPlugin.GetProperty("NAME") as string;
                     if (name != null)
                         cfgDlg.Text = name + " addin configuration";
 
@@ -615,7 +615,7 @@ namespace UCCA
                         cfg.set_Value("ShortName", null, idPlugin.GetType().FullName);
                         cfg.set_Value("Filename", null, Path.GetFileName(addin.Path));
 
-                        cfg.set_Value("Name", null, ((IComponent)idPlugin).GetProperty("Name"));
+                        cfg.set_Value("Name", null, idPlugin.GetProperty("Name"));
                         cfg.set_Value("Cached", null, "0");
                         cfg.set_Value("Frequency", null, "0");
 
@@ -851,7 +851,7 @@ namespace UCCA
                 {
                     try
                     {
-                        ((IComponent)idPlugin).SetProperty("translation", trans);
+                        idPlugin.SetProperty("translation", trans);
                         logEvent("Set translation to " + comboBoxLanguage.Text);
                     }
                     catch (Exception ex)
@@ -867,7 +867,7 @@ namespace UCCA
                 {
                     try
                     {
-                        ((IComponent)idPlugin).SetProperty("devCommon", common);
+                        idPlugin.SetProperty("devCommon", common);
                         logEvent("Set common device");
 
                         buttonEvent.Enabled = buttonSimulator.Enabled = true;
@@ -899,7 +899,7 @@ namespace UCCA
                     textBoxConfig.Text = "<Configuration>" +
                         "<ShortName>" + comboBoxClass.Text + "</ShortName>" +
                         "<Filename>" + Path.GetFileName(this.textBoxAddin.Text) + "</Filename>" +
-                        string.Format("<Name>{0}</Name>", ((IComponent)idPlugin).GetProperty("NAME")) +
+                        string.Format("<Name>{0}</Name>", idPlugin.GetProperty("NAME")) +
                         "<Cached>0</Cached>" +
                         "<Frequency>60</Frequency>" +
                         "<ActivityCreate>0</ActivityCreate>" +
@@ -1324,7 +1324,7 @@ namespace UCCA
             {
                 try
                 {
-                    ((IComponent)idPlugin).SetProperty("translation", trans);
+                    idPlugin.SetProperty("translation", trans);
                     logEvent("Set translation to " + comboBoxLanguage.Text);
                 }
                 catch (Exception ex)
@@ -1397,7 +1397,7 @@ namespace UCCA
             dbResult res = null;
             try
             {
-                res = ((IComponent)idPlugin).Load();
+                res = idPlugin.Load();
                 logEvent(res.Packet.OuterXml);
             }
             catch (Exception ex)
