@@ -985,12 +985,12 @@ namespace UCCA
                 string msgs = "-";
                 string calendar = "-";
 
-                if (((string)Capabilities.get_Value("Beta", "")).ToString().Equals("Yes")) beta = "[BETA] ";
-                if (((string)Capabilities.get_Value("Cache", "Yes")).ToString().Equals("Yes")) cache = "C";
-                if (((string)Capabilities.get_Value("Live", "Yes")).ToString().Equals("Yes")) live = "L";
-                if (((string)Capabilities.get_Value("Events", "")).ToString().Equals("Yes")) events = "E";
-                if (((string)Capabilities.get_Value("ActivityCreate", "")).ToString().Equals("Yes") ||
-                    ((string)Capabilities.get_Value("ActivityShow", "")).ToString().Equals("Yes")) activity = "A";
+                if (((string)Capabilities.get_Value("Beta", "")).Equals("Yes")) beta = "[BETA] ";
+                if (((string)Capabilities.get_Value("Cache", "Yes")).Equals("Yes")) cache = "C";
+                if (((string)Capabilities.get_Value("Live", "Yes")).Equals("Yes")) live = "L";
+                if (((string)Capabilities.get_Value("Events", "")).Equals("Yes")) events = "E";
+                if (((string)Capabilities.get_Value("ActivityCreate", "")).Equals("Yes") ||
+                    ((string)Capabilities.get_Value("ActivityShow", "")).Equals("Yes")) activity = "A";
                 if (Addin.GetInterfaces().Any((Type i) => { return i.Name.Equals("IDeviceMessaging"); })) msgs = "M";
                 if (Addin.GetInterfaces().Any((Type i) => { return i.Name.Equals("IDeviceCalendar"); })) calendar = "D";
                 return beta + Name + " (" + cache + live + events + activity + msgs + calendar + ")";
@@ -1071,12 +1071,12 @@ namespace UCCA
                                     {
                                         // Live, Cache and Dial are written as 1 or 0, and a
                                         // missing value counts as "Yes", so as 1.
-                                        appxml.Append("<" + cap + ">" + (((string)ai.Capabilities.get_Value(cap, "Yes")).ToString().Equals("Yes") ? "1" : "0") + "</" + cap + ">");
+                                        appxml.Append("<" + cap + ">" + (((string)ai.Capabilities.get_Value(cap, "Yes")).Equals("Yes") ? "1" : "0") + "</" + cap + ">");
                                     }
 
                                     appxml.Append(
                                         "</Capabilities>" +
-                                        "<Status>" + (((string)ai.Capabilities.get_Value("Beta", "")).ToString().Equals("Yes") ? "Beta" : "Standard") + "</Status>" +
+                                        "<Status>" + (((string)ai.Capabilities.get_Value("Beta", "")).Equals("Yes") ? "Beta" : "Standard") + "</Status>" +
                                         "<Manufacturer>(Unknown)</Manufacturer>" +
                                         "<Market>(Unknown)</Market>" +
                                         "</App>");
@@ -1254,8 +1254,8 @@ namespace UCCA
                 textBoxAddin.Text = ai.Addin.Assembly.Location;
                 comboBoxClass.SelectedIndex = comboBoxClass.FindStringExact(ai.Addin.FullName);
 
-                buttonCacheStart.Enabled = buttonCacheStop.Enabled = ((string)ai.Capabilities.get_Value("Cache", "Yes")).ToString().Equals("Yes");
-                buttonSearch.Enabled = ((string)ai.Capabilities.get_Value("Live", "Yes")).ToString().Equals("Yes");
+                buttonCacheStart.Enabled = buttonCacheStop.Enabled = ((string)ai.Capabilities.get_Value("Cache", "Yes")).Equals("Yes");
+                buttonSearch.Enabled = ((string)ai.Capabilities.get_Value("Live", "Yes")).Equals("Yes");
             }
             catch (Exception ex)
             {
