@@ -284,7 +284,7 @@ namespace UCCA
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            bool showPending = true;
+            bool keepPolling = true;
             // The timer is switched off for the whole tick so that a slow CacheRecord cannot
             // overlap the next tick. It only comes back on at the end of the try block, so an
             // exception leaves caching polling stopped.
@@ -300,7 +300,7 @@ namespace UCCA
                 if (textBoxErrors.Text != logRows) // changed
                 {
                     textBoxErrors.Text = logRows;
-                    showPending = true;
+                    keepPolling = true;
                 }
 
                 if (res.Packet != null)
@@ -317,10 +317,10 @@ namespace UCCA
                         // A failed or "eof" result stops polling, unless its Result value is
                         // "IGNORE", which keeps the timer running.
                         if (!"IGNORE".Equals(res.get_Value("Result", null)))
-                            showPending = false;
+                            keepPolling = false;
                     }
                 }
-                timer1.Enabled = showPending;
+                timer1.Enabled = keepPolling;
             }
             catch (Exception ex)
             {
@@ -804,9 +804,9 @@ namespace UCCA
 
                             logEvent(string.Format("{0}: {1} milliseconds", comboBoxClass.Items[index], sw.ElapsedMilliseconds));
                         }
-                        catch (Exception ex11)
+                        catch (Exception ex)
                         {
-                            logEvent(string.Format("{0}: {1}", comboBoxClass.Items[index], ex11.Message));
+                            logEvent(string.Format("{0}: {1}", comboBoxClass.Items[index], ex.Message));
                         }
                     }), i);
                 }
@@ -1565,23 +1565,23 @@ namespace UCCA
                 }
 
                 var sz = e.Graphics.MeasureString(ai.ToString(), comboBoxAddins.Font);
-                int h1 = (int)sz.Height;
-                int w1 = (int)sz.Width;
+                int textHeight = (int)sz.Height;
+                int textWidth = (int)sz.Width;
 
                 // Each item is made at least 2 pixels taller than both the icon and the measured
                 // text. For example, a 16-pixel icon with 13-pixel text gives max(ItemHeight, 18,
                 // 15).
-                int h2 = e.ItemHeight;
-                if (h2 < h + 2)
-                    h2 = h + 2;
+                int itemHeight = e.ItemHeight;
+                if (itemHeight < h + 2)
+                    itemHeight = h + 2;
 
-                if (h2 < h1 + 2)
-                    h2 = h1 + 2;
+                if (itemHeight < textHeight + 2)
+                    itemHeight = textHeight + 2;
 
-                e.ItemHeight = h2;
+                e.ItemHeight = itemHeight;
                 // The width is never reduced: it grows to the icon width + 3 + the text width when
                 // that is larger.
-                e.ItemWidth = Math.Max(e.ItemWidth, w + 3 + w1);
+                e.ItemWidth = Math.Max(e.ItemWidth, w + 3 + textWidth);
             }
         }
 
