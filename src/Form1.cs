@@ -1217,8 +1217,7 @@ namespace UCCA
                     Brush brush = (e.State & DrawItemState.Selected) == DrawItemState.Selected ?
                         SystemBrushes.HighlightText : SystemBrushes.MenuText;
 
-                    int index = e.Index;
-                    addinInfo ai = comboBoxAddins.Items[index] as addinInfo;
+                    addinInfo ai = comboBoxAddins.Items[e.Index] as addinInfo;
 
                     if (ai != null)
                     {
@@ -1379,7 +1378,7 @@ namespace UCCA
                 catch { xdoc = null; }
                 if (xdoc != null)
                 {
-                    if (xdoc != null && xdoc.DocumentElement != null)
+                    if (xdoc.DocumentElement != null)
                     {
                         // Selecting a node that parses as XML puts its inner text into the value
                         // box, ready for property, contact or action calls.
