@@ -30,9 +30,10 @@ namespace UCCA.Tests
                 ui.Create();
                 string[] tabs = null;
                 string caption = null;
+                Func<FormConfigPages, string[]> pages = dlg => ((TabControl)dlg.Controls.Find("tabControlPages", true)[0]).TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
                 ConnectConfig(ui, dlg =>
                 {
-                    tabs = ((TabControl)dlg.Controls.Find("tabControlPages", true)[0]).TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+                    tabs = pages(dlg);
                     caption = dlg.Text + dlg.Icon.Width;
                     dlg.Controls.OfType<TabControl>().Single().TabPages[0].Controls[0].Controls.OfType<TextBox>().Single().Text = "other.xml";
                     dlg.Controls.OfType<TabControl>().Single().TabPages[1].Controls[0].Controls.OfType<CheckBox>().Single().Checked = false;
@@ -47,7 +48,7 @@ namespace UCCA.Tests
                 ui.Logged("Cancel");
 
                 ui.Set("textBoxConfig", "<Configuration><DataFile>");
-                ConnectConfig(ui, dlg => tabs = ((TabControl)dlg.Controls.Find("tabControlPages", true)[0]).TabPages.Cast<TabPage>().Select(p => p.Text).ToArray(), "buttonCancel");
+                ConnectConfig(ui, dlg => tabs = pages(dlg), "buttonCancel");
                 ui.Logged("THREW System.Xml.XmlException");
                 Assert.Empty(tabs);
             });
